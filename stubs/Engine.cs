@@ -138,6 +138,13 @@ namespace UnityEngine
 				Send(behaviour, message, args);
 		}
 
+		internal static void Broadcast(GameObject go, string message, params object[] args)
+		{
+			foreach (Component component in go.components.ToArray())
+				if (component is MonoBehaviour)
+					Send((MonoBehaviour)component, message, args);
+		}
+
 		// Calls the message by name, public or not; an exception is printed and play goes on.
 		internal static object Send(MonoBehaviour behaviour, string message, params object[] args)
 		{

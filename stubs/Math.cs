@@ -188,6 +188,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)System.Math.Cos(f); }
 		public static float Asin(float f) { return (float)System.Math.Asin(f); }
 		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
+		public static float Min(float a, float b) { return System.Math.Min(a, b); }
 		public static float Max(float a, float b) { return System.Math.Max(a, b); }
 		public static float Clamp(float value, float min, float max) { return System.Math.Clamp(value, min, max); }
 	}

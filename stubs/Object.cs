@@ -55,6 +55,11 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
+		public static GameObject Find(string name)
+		{
+			return Engine.objects.Find(go => go.name == name && go.active);
+		}
+
 		public Transform transform { get { return (Transform)components[0]; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 

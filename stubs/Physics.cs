@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: rigidbodies, box colliders and the physics settings that the
 // game's scripts use.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public struct RaycastHit
@@ -45,6 +47,7 @@ namespace UnityEngine
 		internal Vector3 torque;
 		internal float maxAngularVelocity = 7;
 		internal bool sleeping;
+		internal HashSet<Collider> touching = new HashSet<Collider>();
 
 		public Vector3 position { get { return transform.position; } }
 
@@ -76,14 +79,91 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
+		// The nearest box, trigger or solid, that the ray meets within the distance.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			Vector3 end = origin + direction * (distance / direction.magnitude);
+			float nearest = 2;
+			int axis;
+			foreach (Collider box in Boxes())
+				nearest = Mathf.Min(nearest, Meets(box, origin, end, out axis));
+			hitInfo = new RaycastHit { point = origin + (end - origin) * nearest };
+			return nearest <= 1;
 		}
 
+		// One fixed step for each body that is awake: forces and gravity go into the velocity, torque
+		// into the angular velocity, and the velocity into the position. A trigger box that the body
+		// enters sends its scripts OnTriggerEnter; a solid one sends OnCollisionEnter once, and the
+		// body stops on the face that it came through.
 		internal static void Step()
 		{
+			float step = Time.fixedDeltaTime;
+			foreach (GameObject go in Engine.objects.ToArray())
+			{
+				Rigidbody body = go.GetComponent<Rigidbody>();
+				if (body == null || !go.active || body.sleeping)
+					continue;
+				body.velocity = body.velocity + (body.force / body.mass + gravity) * step;
+				body.angularVelocity = body.angularVelocity + body.torque / body.mass * step;
+				if (body.angularVelocity.magnitude > body.maxAngularVelocity)
+					body.angularVelocity = body.angularVelocity * (body.maxAngularVelocity / body.angularVelocity.magnitude);
+				body.force = body.torque = Vector3.zero;
+				Vector3 from = body.transform.position;
+				Vector3 to = from + body.velocity * step;
+				List<Collider> entered = new List<Collider>();
+				foreach (Collider box in Boxes())
+				{
+					int axis;
+					if (box.gameObject == go || Meets(box, from, to, out axis) > 1)
+					{
+						body.touching.Remove(box);
+						continue;
+					}
+					if (!box.isTrigger)
+					{
+						to[axis] = box.transform.position[axis] + box.size[axis] / (to[axis] > from[axis] ? -2 : 2);
+						Vector3 velocity = body.velocity;
+						velocity[axis] = 0;
+						body.velocity = velocity;
+					}
+					if (body.touching.Add(box))
+						entered.Add(box);
+				}
+				body.transform.position = to;
+				foreach (Collider box in entered)
+					Engine.Broadcast(go, box.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter", box.isTrigger ? (object)box : new Collision { gameObject = box.gameObject });
+			}
+		}
+
+		static IEnumerable<Collider> Boxes()
+		{
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go.active && go.GetComponent<Collider>() != null)
+					yield return go.GetComponent<Collider>();
+		}
+
+		// Where the path from one point to another first meets the box, as a fraction of the path
+		// (0 when it starts inside), and the axis of the face that it comes in through; above 1
+		// when it misses.
+		static float Meets(Collider box, Vector3 from, Vector3 to, out int axis)
+		{
+			float enter = float.MinValue;
+			float leave = 1;
+			axis = 1;
+			for (int a = 0; a < 3; a++)
+			{
+				float low = (box.transform.position[a] - box.size[a] / 2 - from[a]) / (to[a] - from[a]);
+				float high = (box.transform.position[a] + box.size[a] / 2 - from[a]) / (to[a] - from[a]);
+				if (float.IsNaN(low) || float.IsNaN(high))
+					return 2;
+				if (Mathf.Min(low, high) > enter)
+				{
+					enter = Mathf.Min(low, high);
+					axis = a;
+				}
+				leave = Mathf.Min(leave, Mathf.Max(low, high));
+			}
+			return enter <= leave && leave > 0 ? Mathf.Max(enter, 0) : 2;
 		}
 	}
 }
