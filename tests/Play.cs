@@ -44,6 +44,12 @@ static class Play
 		return output.ToString().Substring(start);
 	}
 
+	// All that the game and the server stand-in printed since the launch.
+	public static string Printed()
+	{
+		return output.ToString();
+	}
+
 	public static string Screen()
 	{
 		Run("screen");

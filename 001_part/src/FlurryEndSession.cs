@@ -38,8 +38,8 @@ public class FlurryEndSession : MonoBehaviour {
 			trackingUrlInmobi = trackingUrlInmobi + "&app_id=";
 			trackingUrlInmobi = trackingUrlInmobi + "YOUR_INMOBI_APP_ID";
 			trackingUrlInmobi = trackingUrlInmobi + "&platform=android&timestamp=";
-			// The timestamp uses local time with the 12-hour hh format and no AM/PM marker.
-			trackingUrlInmobi = trackingUrlInmobi + System.DateTime.Now.ToString("yyyy-MM-dd_hh:mm:ss");
+			// The timestamp uses local time with the 24-hour HH format.
+			trackingUrlInmobi = trackingUrlInmobi + System.DateTime.Now.ToString("yyyy-MM-dd_HH:mm:ss");
 			
 			inmobiPostConnection = new WWW(trackingUrlInmobi);
 			

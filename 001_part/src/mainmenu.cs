@@ -504,8 +504,10 @@ public class mainmenu : MonoBehaviour {
 			rankSuffix = "";
 			yield break;
 		}
-		// Uses only the last digit, so 11, 12 and 13 get "st", "nd" and "rd". For example, 23 % 10
-		// = 3, giving "23rd".
+		// The last digit picks the suffix, except that the teens (11 to 13, 111 to 113 and so on)
+		// take "th". For example, 23 % 10 = 3, giving "23rd", and 13 gives "13th".
+		if(tempRank % 100 / 10 == 1)
+			tempRank = 0;
 		tempRank %= 10;
 		if( tempRank == 1)
 			rankSuffix = "st";
