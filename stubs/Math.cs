@@ -195,9 +195,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
-
-		public static int seed { set { generator = new System.Random(value); } }
+		static readonly System.Random generator = new System.Random();
 
 		// The upper bound is left out for ints and kept in for floats, as in Unity.
 		public static int Range(int min, int max)
