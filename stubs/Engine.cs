@@ -90,8 +90,8 @@ namespace UnityEngine
 			foreach (GameObject go in objects)
 				if (go.active)
 					foreach (Component component in go.components)
-						if (component.Shown() != null)
-							shown.Add(component.Shown());
+						shown.Add(component.Shown());
+			shown.RemoveAll(line => line == null);
 			Input.EndFrame();
 			if (nextLevel >= 0)
 			{
@@ -100,6 +100,7 @@ namespace UnityEngine
 				Load(level);
 				if (loading != null)
 					loading.isDone = true;
+				loading = null;
 			}
 		}
 
