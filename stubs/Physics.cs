@@ -94,7 +94,7 @@ namespace UnityEngine
 		// One fixed step for each body that is awake: forces and gravity go into the velocity, torque
 		// into the angular velocity, and the velocity into the position. A trigger box that the body
 		// enters sends its scripts OnTriggerEnter; a solid one sends OnCollisionEnter once, and the
-		// body stops on the face that it came through.
+		// body stops on the face that it came through. The messages go out nearest box first.
 		internal static void Step()
 		{
 			float step = Time.fixedDeltaTime;
@@ -110,6 +110,7 @@ namespace UnityEngine
 				body.force = body.torque = Vector3.zero;
 				Vector3 from = body.transform.position;
 				Vector3 to = from + body.velocity * step;
+				Vector3 reach = to;
 				List<Collider> entered = new List<Collider>();
 				foreach (Collider box in Boxes())
 				{
@@ -130,6 +131,7 @@ namespace UnityEngine
 						entered.Add(box);
 				}
 				body.transform.position = to;
+				entered.Sort((a, b) => Meets(a, from, reach, out _).CompareTo(Meets(b, from, reach, out _)));
 				foreach (Collider box in entered)
 					Engine.Broadcast(go, box.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter", box.isTrigger ? (object)box : new Collision { gameObject = box.gameObject });
 			}

@@ -45,10 +45,13 @@ public class GameplayTests
 		Assert.Contains("label Speed  : 66\nlabel Curve  : 25\nlabel Target : 200\nlabel Goal    : 50\n", Play.Screen());
 		Play.Run("wait 3.5");
 		spawning.LoadPositions(1);
+		GameObject spot = new GameObject("spot");
+		spot.transform.position = new Vector3(ball.transform.position.x, -8, 59.5f);
+		spawning.SpawnTarget(spot.transform, 0, 0, 0, 0, 200);
 		Play.Run("swipe 512 700 512 400", "wait 0.5");
-		Assert.Contains("label Curve  : 0\nlabel Target : 0\nlabel Goal    : 100\n", Play.Screen());
+		Assert.Contains("label Curve  : 0\nlabel Target : 200\nlabel Goal    : 100\n", Play.Screen());
 		Play.Run("wait 2.5");
-		Assert.Contains("label 500 pts", Play.Screen());
+		Assert.Contains("label 700 pts", Play.Screen());
 		Play.Run("wait 1", "swipe 512 700 1000 500", "wait 4");
 		spawning.LoadPositions(1);
 		Play.Run("swipe 512 700 512 650", "wait 1.2");
