@@ -40,7 +40,6 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float mass = 1;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		internal Vector3 force;
@@ -103,8 +102,8 @@ namespace UnityEngine
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (body == null || !go.active || body.sleeping)
 					continue;
-				body.velocity = body.velocity + (body.force / body.mass + gravity) * step;
-				body.angularVelocity = body.angularVelocity + body.torque / body.mass * step;
+				body.velocity = body.velocity + (body.force + gravity) * step;
+				body.angularVelocity = body.angularVelocity + body.torque * step;
 				if (body.angularVelocity.magnitude > body.maxAngularVelocity)
 					body.angularVelocity = body.angularVelocity * (body.maxAngularVelocity / body.angularVelocity.magnitude);
 				body.force = body.torque = Vector3.zero;
