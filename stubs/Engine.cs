@@ -254,6 +254,9 @@ namespace UnityEngine
 	{
 		public static float fixedDeltaTime = 0.02f;
 
+		// Each frame is one physics step.
+		public static float deltaTime { get { return fixedDeltaTime; } }
+
 		public static float time { get { return Engine.frame * fixedDeltaTime; } }
 	}
 

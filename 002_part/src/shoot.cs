@@ -39,7 +39,7 @@ public class shoot : MonoBehaviour {
 	private Vector2 touch_End;
 	private int swipeX,swipeZ;
 	private int currentLevel=1;
-	private int pauseGamePos=Screen.width;
+	private int pauseGamePos;
 	
 	
 	private bool spinFound;
@@ -132,6 +132,7 @@ public class shoot : MonoBehaviour {
 		forceIncrease=0.02f;
 		haveShootTimer=0;
 		haveShoot = false;
+		pauseGamePos=Screen.width;
         
 		musicValue = (int)PlayerPrefs.GetFloat("MusicValue");
 		soundValue = (int)PlayerPrefs.GetFloat("SoundValue");
@@ -369,7 +370,7 @@ public class shoot : MonoBehaviour {
 								
                     // A shot can only start in the lower part of the reference space, with no ball
                     // in flight and the game not paused.
-                    if (!haveShoot && position.y < 250 && !pauseGame && position.x > Screen.width * 0.1f)
+                    if (!haveShoot && position.y < 250 && !pauseGame && position.x > 1024 * 0.1f)
 						TouchDown(position);
 					break;
 
@@ -404,10 +405,9 @@ public class shoot : MonoBehaviour {
                         StartCoroutine(LoadNextLevel(false));
             }
 				
-			// fixedDeltaTime is added once per rendered frame, so this timer follows frame count
-			// rather than real time.
-			score_Speed_Timer+=Time.fixedDeltaTime;
-			haveShootTimer+=Time.fixedDeltaTime;
+			// The frame's time is added, so these timers follow real time at any frame rate.
+			score_Speed_Timer+=Time.deltaTime;
+			haveShootTimer+=Time.deltaTime;
 						
             // A shot not resolved within the timer limit is treated as a miss.
             if (haveShootTimer > 5)
@@ -420,7 +420,7 @@ public class shoot : MonoBehaviour {
 		
 		if (Input.GetMouseButtonDown(0))
 		{
-            if (!haveShoot)
+            if (!haveShoot && !pauseGame)
 			{
 				mouseButtonDown=true;
 		        TouchDown(position);
