@@ -354,7 +354,8 @@ namespace UnityEngine
 	}
 
 	// A real HTTP request: a form posts its fields url-encoded, else it is a GET. HttpClient
-	// honours HTTP_PROXY. The answer is taken while the host waits.
+	// honours HTTP_PROXY. The server stand-in that it points at answers plain HTTP, so an https
+	// URL goes there as http. The answer is taken while the host waits.
 	public class WWW
 	{
 		static HttpClient client = new HttpClient();
@@ -369,6 +370,8 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
+			if (Environment.GetEnvironmentVariable("HTTP_PROXY") != null && url.StartsWith("https:"))
+				url = "http:" + url.Substring(6);
 			response = form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form.fields));
 			Engine.requests.Add(this);
 		}

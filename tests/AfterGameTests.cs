@@ -32,6 +32,8 @@ public class AfterGameTests
 		Play.Run("click 900 650");
 		Assert.DoesNotContain("PopUpError", Play.Screen());
 		Play.Run("click 470 360", "click 560 590");
+		Assert.Contains("texture PopUpError\n", Play.Screen());
+		Play.Run("click 900 650", "click 500 85", "type Lee Ann", "click 500 303", "type lee@mail.example", "click 560 590");
 		Assert.Contains("texture PopUpErrorNRIC", Play.Screen());
 		Play.Run("click 900 650");
 		Assert.DoesNotContain("PopUpError", Play.Screen());

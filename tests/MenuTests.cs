@@ -80,9 +80,9 @@ public class MenuTests
 		Play.Run("click 830 480", "click 100 720");
 		Assert.Contains("scroll 0,0\nlabel TERMS AND CONDITIONS", Play.Screen());
 		Play.Run("swipe 500 400 500 300");
-		Assert.Contains("scroll 0,333", Play.Screen());
+		Assert.Contains("scroll 0,999", Play.Screen());
 		Play.Run("swipe 900 400 900 300");
-		Assert.Contains("scroll 0,333", Play.Screen());
+		Assert.Contains("scroll 0,999", Play.Screen());
 		Play.Run("click 900 670");
 		Assert.DoesNotContain("scroll", Play.Screen());
 		Play.Run("click 100 720", "key escape");

@@ -34,6 +34,8 @@ public class ServerTests
 			Play.Run("click 685 580");
 			Assert.Contains("label #6\nlabel Grace\nlabel 1420\n", Play.Screen());
 			Assert.Contains("label #10\nlabel Kumar\nlabel 760\n", Engine.Shown());
+			GameObject.Find("mainmenu").GetComponent<mainmenu>().leader.RemoveRange(7, 3);
+			Assert.DoesNotContain("Exception", Play.Run("screen"));
 		}
 	}
 
@@ -46,6 +48,8 @@ public class ServerTests
 			PlayerPrefs.SetInt("CurrentScore", 3000);
 			Play.Run("click 500 560", "click 500 85", "type Lee Ann", "click 500 155", "type S1234567D", "click 500 230", "type +65 9123-4567", "click 500 303", "type lee@mail.example", "click 700 360");
 			Assert.Contains("scroll 0,0\nlabel TERMS AND CONDITIONS", Play.Screen());
+			Play.Run("swipe 500 400 500 300");
+			Assert.Contains("scroll 0,999", Play.Screen());
 			Play.Run("click 900 670", "click 470 360");
 			string screen = Play.Screen();
 			Assert.DoesNotContain("scroll", screen);

@@ -33,8 +33,8 @@ public class AfterGameGui : MonoBehaviour
 	public Font font3GS;
 	public Material font3GSMaterial;
 	public bool PostFaceBookMessage;
-	public string RegUrl = "http://www.promo-games.example/GameAR/WebServices/RegUser.ashx";
-	public string SubmitScoreUrl = "http://www.promo-games.example/GameAR/WebServices/SubmitPoint.ashx";
+	public string RegUrl = "https://www.promo-games.example/GameAR/WebServices/RegUser.ashx";
+	public string SubmitScoreUrl = "https://www.promo-games.example/GameAR/WebServices/SubmitPoint.ashx";
 	public WWW PostConnection;
 	public ArrayList ReturnValues;
 	public AudioSource BGMusic;
@@ -129,9 +129,7 @@ public class AfterGameGui : MonoBehaviour
 				break;
 				
 			case TouchPhase.Moved:
-				float val = Mathf.Abs(t.deltaPosition.y) - Mathf.Abs(lastPosY);
-				if(t.deltaPosition.y > lastPosY)
-						val = -val;
+				float val = -t.deltaPosition.y;
 					
 				val = val * 10;
 
@@ -246,7 +244,7 @@ public class AfterGameGui : MonoBehaviour
 					{
 						ButtonSound.Play();
 						
-						if(NRIC == string.Empty||Mobile == string.Empty||NRIC == string.Empty||AgreedToTerms == false)
+						if(NRIC == string.Empty||Mobile == string.Empty||Usrname == string.Empty||Email == string.Empty||AgreedToTerms == false)
 						{
 							RegistrationError = true;
 							ErrorSound.Play();
@@ -377,9 +375,9 @@ public class AfterGameGui : MonoBehaviour
 							if(PostConnection.error == null)
 							{
 								
-								var dict = (Hashtable)MiniJSON.jsonDecode(PostConnection.text);
+								var dict = MiniJSON.jsonDecode(PostConnection.text) as Hashtable;
 								FlurryAndroid.logEvent("Connection Succeed", false);
-								if(dict.ContainsKey("UserID"))
+								if(dict != null && dict.ContainsKey("UserID"))
 								{
 									PlayerPrefs.SetString("UserID",(string)dict["UserID"]);
 									PlayerPrefs.SetString("name",Usrname);
@@ -393,13 +391,12 @@ public class AfterGameGui : MonoBehaviour
 							}
 							else
 							{
-								FlurryAndroid.logEvent("Connection Failed", false);
-								
 								GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),ConnectingError);
 								
 								if(GUI.Button(new Rect(Screen.width*0.818f,Screen.height*0.766f,Screen.width*0.16f,Screen.height*0.214f),string.Empty,InvisibleButtonStyle))
 								{
 									ButtonSound.Play();
+									FlurryAndroid.logEvent("Connection Failed", false);
 									Connecting = false;
 								}
 							}
@@ -430,7 +427,7 @@ public class AfterGameGui : MonoBehaviour
 	
 	public bool ValidICDate(string date)
 	{
-		Regex r = new Regex(@"^[SFTGsftg]([0-9]{7})[A-Za-z]");
+		Regex r = new Regex(@"^[SFTGsftg]([0-9]{7})[A-Za-z]$");
 		
 		if(!r.IsMatch(date))
 		{

@@ -182,13 +182,10 @@ public class mainmenu : MonoBehaviour {
 					   break;
 				   case TouchPhase.Moved:
 				   
-				      // The scroll step is the change in per-frame delta magnitude, negated when
-				      // the delta grew, and scaled by 10. For example, if lastPosY is 2 and the
-				      // new delta is 5, the step is 3, it becomes -3, then -30, so the view moves
-				      // down 30 pixels.
-				      float deltaY = (Mathf.Abs(touch.deltaPosition.y) - Mathf.Abs(lastPosY));
-					  if(touch.deltaPosition.y > lastPosY)
-					     deltaY = -deltaY;
+				      // The scroll step is this frame's finger movement, negated and scaled by 10.
+				      // For example, a finger moving up 3 pixels gives -30, so the view moves down
+				      // 30 pixels.
+				      float deltaY = -touch.deltaPosition.y;
 					  deltaY *= 10;
 					  
 					  // Starts from the offset the scroll view last reported. The int cast drops
@@ -347,9 +344,8 @@ public class mainmenu : MonoBehaviour {
 						GUI.Label(new Rect(Screen.width*0.187f, Screen.height*(0.62f+(0.054f*i)), Screen.width*0.21f, Screen.height*0.05f), "loading...", greyFont_Big);
 						GUI.Label(new Rect(Screen.width*0.5f, Screen.height*(0.62f+(0.054f*i)), Screen.width*0.12f, Screen.height*0.05f), "loading...", greyFont_Big);
 					}
-				}else{
-					// Assumes the server list holds at least 10 entries when the second page is
-					// shown. Fewer entries throw an out-of-range error during OnGUI.
+				}else if(index < leader.Count){
+					// A row past the end of a shorter server list is left empty.
 					Hashtable hash = ((Hashtable)(leader[index]));
 					if(i % 2 == 0)
 					{
