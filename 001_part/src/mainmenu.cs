@@ -176,7 +176,7 @@ public class mainmenu : MonoBehaviour {
 			   switch(touch.phase){
 	               case TouchPhase.Began:
 	                   // deltaPosition is the movement since the last frame, not a position. The
-	                   // drag baseline is that frame delta, not where the finger landed.
+	                   // scroll step below uses each frame's delta alone and reads none of this.
 	                   touchStartPos = touch.deltaPosition;
 					   lastPosY = touchStartPos.y;
 					   break;
