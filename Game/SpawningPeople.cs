@@ -69,21 +69,21 @@ public class SpawningPeople : MonoBehaviour
 	public virtual void Start()
 	{
 		level = 1;
-		var enumerator = UnityRuntimeServices.GetEnumerator(((Component)SpawnLocation).transform);
+		var enumerator = UnityRuntimeServices.GetEnumerator(SpawnLocation.transform);
 		while (enumerator.MoveNext())
 		{
 			Transform item = (Transform)enumerator.Current;
 			SpawnLocationsAvailable.Push(item);
 			UnityRuntimeServices.Update(enumerator, item);
 		}
-		var enumerator2 = UnityRuntimeServices.GetEnumerator(((Component)WallLocation).transform);
+		var enumerator2 = UnityRuntimeServices.GetEnumerator(WallLocation.transform);
 		while (enumerator2.MoveNext())
 		{
 			Transform item2 = (Transform)enumerator2.Current;
 			WallLocationsAvailable.Push(item2);
 			UnityRuntimeServices.Update(enumerator2, item2);
 		}
-		var enumerator3 = UnityRuntimeServices.GetEnumerator(((Component)TargetLocation).transform);
+		var enumerator3 = UnityRuntimeServices.GetEnumerator(TargetLocation.transform);
 		while (enumerator3.MoveNext())
 		{
 			Transform item3 = (Transform)enumerator3.Current;
@@ -180,14 +180,14 @@ public class SpawningPeople : MonoBehaviour
 
 	public virtual void LoadMediumLevel(int level)
 	{
-		int num;
+		int layout;
 		while (true)
 		{
 			// Random.Range with ints excludes the upper bound, so this picks a layout from 1 to 5.
 			// The retry skips the layouts stored for medium levels 1 and 2; with at most two
 			// excluded, three choices always remain and the loop ends.
-			num = Random.Range(1, 6);
-			if (num == m1 || num == m2)
+			layout = Random.Range(1, 6);
+			if (layout == m1 || layout == m2)
 			{
 				continue;
 			}
@@ -197,13 +197,13 @@ public class SpawningPeople : MonoBehaviour
 		// later medium pick needs to avoid it.
 		if (level == 1)
 		{
-			m1 = num;
+			m1 = layout;
 		}
 		if (level == 2)
 		{
-			m2 = num;
+			m2 = layout;
 		}
-		switch (num)
+		switch (layout)
 		{
 		case 1:
 			SpawnFootBallAt(0);
@@ -259,14 +259,14 @@ public class SpawningPeople : MonoBehaviour
 
 	public virtual void LoadHardLevel(int level)
 	{
-		int num;
+		int layout;
 		while (true)
 		{
 			// Picks a layout from 1 to 10, skipping the ones stored for hard levels 1 to 4; at
 			// most four are excluded, so six choices remain and the loop always ends. Level 5
 			// stores nothing as no later hard level follows.
-			num = Random.Range(1, 11);
-			if (num == h1 || num == h2 || num == h3 || num == h4)
+			layout = Random.Range(1, 11);
+			if (layout == h1 || layout == h2 || layout == h3 || layout == h4)
 			{
 				continue;
 			}
@@ -274,21 +274,21 @@ public class SpawningPeople : MonoBehaviour
 		}
 		if (level == 1)
 		{
-			h1 = num;
+			h1 = layout;
 		}
 		if (level == 2)
 		{
-			h2 = num;
+			h2 = layout;
 		}
 		if (level == 3)
 		{
-			h3 = num;
+			h3 = layout;
 		}
 		if (level == 4)
 		{
-			h4 = num;
+			h4 = layout;
 		}
-		switch (num)
+		switch (layout)
 		{
 		case 1:
 			SpawnFootBallAt(1);
@@ -407,62 +407,59 @@ public class SpawningPeople : MonoBehaviour
 
 	public virtual void Spawn(Transform locationspawned, bool isJumper)
 	{
-		GameObject gameObject = Instantiate(WallPlayer, locationspawned.position, locationspawned.rotation) as GameObject;
-		Quaternion rotation = gameObject.transform.rotation;
-		float num;
+		GameObject wallPlayer = Instantiate(WallPlayer, locationspawned.position, locationspawned.rotation) as GameObject;
+		Quaternion rotation = wallPlayer.transform.rotation;
 		// This writes 180 into the raw quaternion y component, not an angle in degrees, and Unity
 		// does not renormalise it for this assignment.
-		rotation.y = (num = 180f);
-		Quaternion quaternion;
-		gameObject.transform.rotation = (quaternion = rotation);
-		Transform transform = gameObject.transform;
+		rotation.y = 180f;
+		wallPlayer.transform.rotation = rotation;
 		// One random speed from 0.8 to 1.2 is shared by the loop and jump clips of every child of
 		// this defender, so each defender moves at its own pace.
 		float speed = Random.Range(0.8f, 1.2f);
 		if (isJumper)
 		{
-			var enumerator = UnityRuntimeServices.GetEnumerator(transform);
+			var enumerator = UnityRuntimeServices.GetEnumerator(wallPlayer.transform);
 			while (enumerator.MoveNext())
 			{
 				Transform transform2 = (Transform)enumerator.Current;
-				((Component)transform2).animation["loop"].speed = speed;
+				transform2.animation["loop"].speed = speed;
 				UnityRuntimeServices.Update(enumerator, transform2);
-				((Component)transform2).animation["loop"].wrapMode = WrapMode.Loop;
+				transform2.animation["loop"].wrapMode = WrapMode.Loop;
 				UnityRuntimeServices.Update(enumerator, transform2);
-				((Component)transform2).animation["jump"].speed = speed;
+				transform2.animation["jump"].speed = speed;
 				UnityRuntimeServices.Update(enumerator, transform2);
-				((Component)transform2).animation.Play("loop");
+				transform2.animation.Play("loop");
 				UnityRuntimeServices.Update(enumerator, transform2);
 			}
 		}
 		else
 		{
-			var enumerator2 = UnityRuntimeServices.GetEnumerator(transform);
+			var enumerator2 = UnityRuntimeServices.GetEnumerator(wallPlayer.transform);
 			while (enumerator2.MoveNext())
 			{
 				Transform transform3 = (Transform)enumerator2.Current;
-				((Component)transform3).animation["loop"].speed = speed;
+				transform3.animation["loop"].speed = speed;
 				UnityRuntimeServices.Update(enumerator2, transform3);
-				((Component)transform3).animation["loop"].wrapMode = WrapMode.Loop;
+				transform3.animation["loop"].wrapMode = WrapMode.Loop;
 				UnityRuntimeServices.Update(enumerator2, transform3);
-				((Component)transform3).animation["jump"].speed = speed;
+				transform3.animation["jump"].speed = speed;
 				UnityRuntimeServices.Update(enumerator2, transform3);
-				((Component)transform3).animation.Play("loop");
+				transform3.animation.Play("loop");
 				UnityRuntimeServices.Update(enumerator2, transform3);
 			}
 		}
 		// Spawned defenders share this object's parent rather than becoming its children.
-		gameObject.transform.parent = ((Component)this).gameObject.transform.parent;
+		wallPlayer.transform.parent = gameObject.transform.parent;
 		// The jump flag and the object are pushed in the same call so both lists keep the same
 		// length and order.
 		WallJumpArray.push(isJumper);
-		WallSpawnedArray.push(gameObject);
+		WallSpawnedArray.push(wallPlayer);
 	}
 
 	public virtual void SpawnTarget(Transform locationspawned, int type, float pos1, float pos2, float blinkTime, int point)
 	{
-		GameObject gameObject = Instantiate(Target1, locationspawned.position, locationspawned.rotation) as GameObject;
-		gameObject.transform.parent = ((Component)this).gameObject.transform.parent;
+		GameObject target = Instantiate(Target1, locationspawned.position, locationspawned.rotation) as GameObject;
+		target.transform.parent = gameObject.transform.parent;
 		MyTarget myTarget = new MyTarget();
 		myTarget.type = type;
 		myTarget.isHit = false;
@@ -471,21 +468,21 @@ public class SpawningPeople : MonoBehaviour
 		myTarget.spd = 0f;
 		// The slide bounds are absolute x positions worked out once from the spawn point; with a
 		// spawn at x = 5, pos1 = 10 and pos2 = 0, the target moves between -5 and 5.
-		myTarget.pos1 = gameObject.transform.position.x - pos1;
-		myTarget.pos2 = gameObject.transform.position.x + pos2;
+		myTarget.pos1 = target.transform.position.x - pos1;
+		myTarget.pos2 = target.transform.position.x + pos2;
 		myTarget.blinkTime = blinkTime;
 		myTarget.timer = 0f;
 		myTarget.point = point;
 		// TargetSpawned and TargetDetail are pushed together so index i in one matches index i in
 		// the other.
-		TargetSpawned.push(gameObject);
+		TargetSpawned.push(target);
 		TargetDetail.push(myTarget);
 	}
 
 	public virtual void SpawnFootBallAt(int location)
 	{
-		Transform transform = SpawnLocationsAvailable[location] as Transform;
-		FootBallPlayer.transform.position = transform.position;
+		Transform spawnPoint = SpawnLocationsAvailable[location] as Transform;
+		FootBallPlayer.transform.position = spawnPoint.position;
 		Debug.Log(RuntimeServices.op_Addition("SpawnFootBallAt : ", (object)location));
 	}
 
@@ -493,21 +490,20 @@ public class SpawningPeople : MonoBehaviour
 	{
 		for (int i = 0; i < TargetSpawned.Count; i++)
 		{
-			GameObject gameObject = TargetSpawned[i] as GameObject;
+			GameObject target = TargetSpawned[i] as GameObject;
 			MyTarget myTarget = TargetDetail[i] as MyTarget;
 			// Targets are matched to the collider by object name, so every instance of the same
 			// prefab shares a name and all of them match a single hit.
-			if (((Object)other).name == ((Object)gameObject.transform).name)
+			if (other.name == target.transform.name)
 			{
 				// The score is set, not added, so the last target matched decides the value shown.
 				shoot.score_Target = myTarget.point;
 				myTarget.isHit = true;
-				MyTarget myTarget2 = TargetDetail[i] as MyTarget;
 				Debug.Log(RuntimeServices.op_Addition("tempDetail.isHit : ", (object)myTarget.isHit));
-				Debug.Log(RuntimeServices.op_Addition("TargetDetail[i] : ", (object)myTarget2.isHit));
+				Debug.Log(RuntimeServices.op_Addition("TargetDetail[i] : ", (object)(TargetDetail[i] as MyTarget).isHit));
 				// Deactivating a hit target hides it; isHit is set first so FixedUpdate stops
 				// moving or blinking it and cannot switch it back on.
-				gameObject.SetActiveRecursively(false);
+				target.SetActiveRecursively(false);
 			}
 		}
 	}
@@ -524,15 +520,14 @@ public class SpawningPeople : MonoBehaviour
 			{
 				if (RuntimeServices.ToBool(WallJumpArray[num2]))
 				{
-					GameObject gameObject = WallSpawnedArray[num2] as GameObject;
-					Transform transform = gameObject.transform;
-					var enumerator = UnityRuntimeServices.GetEnumerator(transform);
+					GameObject wallPlayer = WallSpawnedArray[num2] as GameObject;
+					var enumerator = UnityRuntimeServices.GetEnumerator(wallPlayer.transform);
 					while (enumerator.MoveNext())
 					{
 						Transform transform2 = (Transform)enumerator.Current;
-						if (((Object)transform2).name == "goalKeeper")
+						if (transform2.name == "goalKeeper")
 						{
-							((Component)transform2).animation.Play("jump");
+							transform2.animation.Play("jump");
 							UnityRuntimeServices.Update(enumerator, transform2);
 						}
 					}
@@ -551,7 +546,7 @@ public class SpawningPeople : MonoBehaviour
 		for (int i = 0; i < TargetDetail.Count; i++)
 		{
 			MyTarget myTarget = TargetDetail[i] as MyTarget;
-			GameObject gameObject = TargetSpawned[i] as GameObject;
+			GameObject target = TargetSpawned[i] as GameObject;
 			if (myTarget.isHit)
 			{
 				continue;
@@ -569,14 +564,12 @@ public class SpawningPeople : MonoBehaviour
 					{
 						myTarget.spd += 0.03f;
 					}
-					float num2 = gameObject.transform.position.x + myTarget.spd;
-					Vector3 position = gameObject.transform.position;
-					float num = position.x = num2;
-					Vector3 vector;
-					gameObject.transform.position = (vector = position);
+					Vector3 position = target.transform.position;
+					position.x += myTarget.spd;
+					target.transform.position = position;
 					// The direction flips once x reaches or passes pos2; speed then falls back
 					// through zero, so the target overshoots slightly before heading back.
-					if (!(gameObject.transform.position.x < myTarget.pos2))
+					if (!(target.transform.position.x < myTarget.pos2))
 					{
 						myTarget.goPos2 = false;
 					}
@@ -589,12 +582,10 @@ public class SpawningPeople : MonoBehaviour
 					{
 						myTarget.spd -= 0.03f;
 					}
-					float num4 = gameObject.transform.position.x + myTarget.spd;
-					Vector3 position2 = gameObject.transform.position;
-					float num3 = position2.x = num4;
-					Vector3 vector2;
-					gameObject.transform.position = (vector2 = position2);
-					if (!(gameObject.transform.position.x > myTarget.pos1))
+					Vector3 position = target.transform.position;
+					position.x += myTarget.spd;
+					target.transform.position = position;
+					if (!(target.transform.position.x > myTarget.pos1))
 					{
 						myTarget.goPos2 = true;
 					}
@@ -611,7 +602,7 @@ public class SpawningPeople : MonoBehaviour
 					if (!(myTarget.timer < myTarget.blinkTime))
 					{
 						myTarget.timer = 0f;
-						gameObject.SetActiveRecursively(!gameObject.active);
+						target.SetActiveRecursively(!target.active);
 					}
 				}
 				break;
