@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -69,26 +68,17 @@ public class SpawningPeople : MonoBehaviour
 	public virtual void Start()
 	{
 		level = 1;
-		var enumerator = UnityRuntimeServices.GetEnumerator(SpawnLocation.transform);
-		while (enumerator.MoveNext())
+		foreach (Transform item in SpawnLocation.transform)
 		{
-			Transform item = (Transform)enumerator.Current;
 			SpawnLocationsAvailable.Push(item);
-			UnityRuntimeServices.Update(enumerator, item);
 		}
-		var enumerator2 = UnityRuntimeServices.GetEnumerator(WallLocation.transform);
-		while (enumerator2.MoveNext())
+		foreach (Transform item in WallLocation.transform)
 		{
-			Transform item2 = (Transform)enumerator2.Current;
-			WallLocationsAvailable.Push(item2);
-			UnityRuntimeServices.Update(enumerator2, item2);
+			WallLocationsAvailable.Push(item);
 		}
-		var enumerator3 = UnityRuntimeServices.GetEnumerator(TargetLocation.transform);
-		while (enumerator3.MoveNext())
+		foreach (Transform item in TargetLocation.transform)
 		{
-			Transform item3 = (Transform)enumerator3.Current;
-			TargetLocationsAvailable.Push(item3);
-			UnityRuntimeServices.Update(enumerator3, item3);
+			TargetLocationsAvailable.Push(item);
 		}
 		LoadPositions(1);
 	}
@@ -99,30 +89,13 @@ public class SpawningPeople : MonoBehaviour
 
 	public virtual void LoadPositions(int nextLevel)
 	{
-		int num = 0;
-		while (true)
+		for (int i = 0; i < WallSpawnedArray.Count; i++)
 		{
-			int num2 = num;
-			// The index is read before it is incremented, so every element from 0 to Count-1 is
-			// destroyed and the loop stops once the old value reaches Count; on an empty list
-			// nothing is destroyed.
-			num = checked(num + 1);
-			if (num2 >= WallSpawnedArray.Count)
-			{
-				break;
-			}
-			Destroy(WallSpawnedArray[num2] as Object);
+			Destroy(WallSpawnedArray[i] as Object);
 		}
-		int num3 = 0;
-		while (true)
+		for (int i = 0; i < TargetSpawned.Count; i++)
 		{
-			int num4 = num3;
-			num3 = checked(num3 + 1);
-			if (num4 >= TargetSpawned.Count)
-			{
-				break;
-			}
-			Destroy(TargetSpawned[num4] as Object);
+			Destroy(TargetSpawned[i] as Object);
 		}
 		// The lists are cleared only after their objects are destroyed; clearing first would leave
 		// the previous level's defenders and targets in the scene with no reference to them.
@@ -418,42 +391,30 @@ public class SpawningPeople : MonoBehaviour
 		float speed = Random.Range(0.8f, 1.2f);
 		if (isJumper)
 		{
-			var enumerator = UnityRuntimeServices.GetEnumerator(wallPlayer.transform);
-			while (enumerator.MoveNext())
+			foreach (Transform child in wallPlayer.transform)
 			{
-				Transform transform2 = (Transform)enumerator.Current;
-				transform2.animation["loop"].speed = speed;
-				UnityRuntimeServices.Update(enumerator, transform2);
-				transform2.animation["loop"].wrapMode = WrapMode.Loop;
-				UnityRuntimeServices.Update(enumerator, transform2);
-				transform2.animation["jump"].speed = speed;
-				UnityRuntimeServices.Update(enumerator, transform2);
-				transform2.animation.Play("loop");
-				UnityRuntimeServices.Update(enumerator, transform2);
+				child.animation["loop"].speed = speed;
+				child.animation["loop"].wrapMode = WrapMode.Loop;
+				child.animation["jump"].speed = speed;
+				child.animation.Play("loop");
 			}
 		}
 		else
 		{
-			var enumerator2 = UnityRuntimeServices.GetEnumerator(wallPlayer.transform);
-			while (enumerator2.MoveNext())
+			foreach (Transform child in wallPlayer.transform)
 			{
-				Transform transform3 = (Transform)enumerator2.Current;
-				transform3.animation["loop"].speed = speed;
-				UnityRuntimeServices.Update(enumerator2, transform3);
-				transform3.animation["loop"].wrapMode = WrapMode.Loop;
-				UnityRuntimeServices.Update(enumerator2, transform3);
-				transform3.animation["jump"].speed = speed;
-				UnityRuntimeServices.Update(enumerator2, transform3);
-				transform3.animation.Play("loop");
-				UnityRuntimeServices.Update(enumerator2, transform3);
+				child.animation["loop"].speed = speed;
+				child.animation["loop"].wrapMode = WrapMode.Loop;
+				child.animation["jump"].speed = speed;
+				child.animation.Play("loop");
 			}
 		}
 		// Spawned defenders share this object's parent rather than becoming its children.
 		wallPlayer.transform.parent = gameObject.transform.parent;
 		// The jump flag and the object are pushed in the same call so both lists keep the same
 		// length and order.
-		WallJumpArray.push(isJumper);
-		WallSpawnedArray.push(wallPlayer);
+		WallJumpArray.Push(isJumper);
+		WallSpawnedArray.Push(wallPlayer);
 	}
 
 	public virtual void SpawnTarget(Transform locationspawned, int type, float pos1, float pos2, float blinkTime, int point)
@@ -475,15 +436,15 @@ public class SpawningPeople : MonoBehaviour
 		myTarget.point = point;
 		// TargetSpawned and TargetDetail are pushed together so index i in one matches index i in
 		// the other.
-		TargetSpawned.push(target);
-		TargetDetail.push(myTarget);
+		TargetSpawned.Push(target);
+		TargetDetail.Push(myTarget);
 	}
 
 	public virtual void SpawnFootBallAt(int location)
 	{
 		Transform spawnPoint = SpawnLocationsAvailable[location] as Transform;
 		FootBallPlayer.transform.position = spawnPoint.position;
-		Debug.Log(RuntimeServices.op_Addition("SpawnFootBallAt : ", (object)location));
+		Debug.Log("SpawnFootBallAt : " + location);
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -499,8 +460,8 @@ public class SpawningPeople : MonoBehaviour
 				// The score is set, not added, so the last target matched decides the value shown.
 				shoot.score_Target = myTarget.point;
 				myTarget.isHit = true;
-				Debug.Log(RuntimeServices.op_Addition("tempDetail.isHit : ", (object)myTarget.isHit));
-				Debug.Log(RuntimeServices.op_Addition("TargetDetail[i] : ", (object)(TargetDetail[i] as MyTarget).isHit));
+				Debug.Log("tempDetail.isHit : " + myTarget.isHit);
+				Debug.Log("TargetDetail[i] : " + (TargetDetail[i] as MyTarget).isHit);
 				// Deactivating a hit target hides it; isHit is set first so FixedUpdate stops
 				// moving or blinking it and cannot switch it back on.
 				target.SetActiveRecursively(false);
@@ -510,33 +471,21 @@ public class SpawningPeople : MonoBehaviour
 
 	public virtual void BallHaveBeenShoot()
 	{
-		int num = 0;
-		while (true)
+		for (int i = 0; i < WallSpawnedArray.Count; i++)
 		{
-			int num2 = num;
 			// Only defenders flagged as jumpers react, and only their children named goalKeeper
 			// play the jump clip.
-			if (num2 < WallSpawnedArray.Count)
+			if ((bool)WallJumpArray[i])
 			{
-				if (RuntimeServices.ToBool(WallJumpArray[num2]))
+				GameObject wallPlayer = WallSpawnedArray[i] as GameObject;
+				foreach (Transform child in wallPlayer.transform)
 				{
-					GameObject wallPlayer = WallSpawnedArray[num2] as GameObject;
-					var enumerator = UnityRuntimeServices.GetEnumerator(wallPlayer.transform);
-					while (enumerator.MoveNext())
+					if (child.name == "goalKeeper")
 					{
-						Transform transform2 = (Transform)enumerator.Current;
-						if (transform2.name == "goalKeeper")
-						{
-							transform2.animation.Play("jump");
-							UnityRuntimeServices.Update(enumerator, transform2);
-						}
+						child.animation.Play("jump");
 					}
 				}
-				// The index advances for non-jumpers too, so each defender is visited once.
-				num = checked(num + 1);
-				continue;
 			}
-			break;
 		}
 	}
 

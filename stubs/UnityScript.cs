@@ -1,5 +1,5 @@
-// Stand-in for the UnityScript and Boo runtime that SpawningPeople, converted from UnityScript,
-// calls. No registry serves these libraries.
+// Stand-in for the UnityScript runtime's Array, which SpawningPeople, converted from UnityScript,
+// keeps its lists in. No registry serves this library.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -10,40 +10,6 @@ namespace UnityScript.Lang
 		public void Push(object value)
 		{
 			Add(value);
-		}
-
-		public void push(object value)
-		{
-			Add(value);
-		}
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object collection)
-		{
-			return ((IEnumerable)collection).GetEnumerator();
-		}
-
-		// Writes a changed value type back into the collection; references need nothing.
-		public static void Update(IEnumerator enumerator, object value)
-		{
-		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string left, object right)
-		{
-			return left + right;
-		}
-
-		public static bool ToBool(object value)
-		{
-			return value is bool ? (bool)value : value != null;
 		}
 	}
 }
