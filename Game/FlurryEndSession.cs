@@ -30,8 +30,7 @@ public class FlurryEndSession : MonoBehaviour {
 			PostConnection = new WWW( trackUrl, formAdsmobi);
 			
 			//inmobi
-			string trackingUrlInmobi = "";
-			trackingUrlInmobi = "http://ma.mkhoj.com/downloads/trackerV1?adv_id=";
+			string trackingUrlInmobi = "http://ma.mkhoj.com/downloads/trackerV1?adv_id=";
 			trackingUrlInmobi = trackingUrlInmobi + "YOUR_INMOBI_ADVERTISER_ID";
 			trackingUrlInmobi = trackingUrlInmobi + "&udid=";
 			trackingUrlInmobi = trackingUrlInmobi + SystemInfo.deviceUniqueIdentifier;

@@ -8,8 +8,7 @@ public class LoadAfterGamePlay : MonoBehaviour
 	// Use this for initialization
 	public IEnumerator Start ()
 	{
-		AsyncOperation async = null;
-		async = Application.LoadLevelAsync (2);
+		AsyncOperation async = Application.LoadLevelAsync (2);
 		yield return async;
 	}
 	

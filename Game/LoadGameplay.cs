@@ -8,8 +8,7 @@ public class LoadGameplay : MonoBehaviour
 	// Use this for initialization
 	public IEnumerator Start ()
 	{
-		AsyncOperation async = null;
-		async = Application.LoadLevelAsync (1);
+		AsyncOperation async = Application.LoadLevelAsync (1);
 		yield return async;
 	}
 	

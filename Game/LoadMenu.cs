@@ -8,8 +8,7 @@ public class LoadMenu : MonoBehaviour
 	// Use this for initialization
 	public IEnumerator Start ()
 	{
-		AsyncOperation async = null;
-		async = Application.LoadLevelAsync (0);
+		AsyncOperation async = Application.LoadLevelAsync (0);
 		yield return async;
 	}
 	

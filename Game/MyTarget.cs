@@ -4,7 +4,7 @@ using System;
 /// Serializable so Unity can show and save these fields in the inspector.
 /// </summary>
 [Serializable]
-public class MyTarget : object
+public class MyTarget
 {
     public int type;
 
@@ -23,8 +23,4 @@ public class MyTarget : object
     public bool goPos2;
 
     public int point;
-
-    public MyTarget()
-    {
-    }
 }

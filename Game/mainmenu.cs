@@ -319,7 +319,7 @@ public class mainmenu : MonoBehaviour {
 					leader_isPage1 = false;
 				}
 			}
-			GUI.Label(new Rect(Screen.width * 0.173f, Screen.height * 0.427f, Screen.width * 0.081f, Screen.height * 0.11f), PlayerPrefs.GetString("rank") + "" + rankSuffix, rankFont_Big);
+			GUI.Label(new Rect(Screen.width * 0.173f, Screen.height * 0.427f, Screen.width * 0.081f, Screen.height * 0.11f), PlayerPrefs.GetString("rank") + rankSuffix, rankFont_Big);
 			GUI.Label(new Rect(Screen.width * 0.043f, Screen.height * 0.322f, Screen.width * 0.84f, Screen.height * 0.11f), ""+PlayerPrefs.GetInt ("HighScore") + " points", pointFont_Big);
 			// Rows are spaced 5.4 percent of the screen height apart, starting at 62 percent. Row
 			// 4 sits at 83.6 percent.
@@ -346,7 +346,7 @@ public class mainmenu : MonoBehaviour {
 					}
 				}else if(index < leader.Count){
 					// A row past the end of a shorter server list is left empty.
-					Hashtable hash = ((Hashtable)(leader[index]));
+					Hashtable hash = (Hashtable)leader[index];
 					if(i % 2 == 0)
 					{
 						GUI.Label(new Rect(Screen.width*0.05f, Screen.height*(0.62f+(0.054f*i)), Screen.width*0.05f, Screen.height*0.05f), "#"+hash["Rank"], whiteFont_Big);
@@ -486,7 +486,7 @@ public class mainmenu : MonoBehaviour {
 		Hashtable hash = MiniJSON.jsonDecode(www.text) as Hashtable;
 		
 		print(hash["Status"]);
-		PlayerPrefs.SetString ("rank", (string)(hash["userRank"]));
+		PlayerPrefs.SetString ("rank", (string)hash["userRank"]);
 		
 		print ("userrank " + hash["userRank"]);
 		print ("userrank2 " + PlayerPrefs.GetString ("rank"));		

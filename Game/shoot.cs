@@ -647,7 +647,7 @@ public class shoot : MonoBehaviour {
 
 
             if (theCollision.gameObject.name != "touchPad"){
-                ParticleEmitter wallHitBloodEffect = (ParticleEmitter)Instantiate(wallHitEffect, target.transform.position, Quaternion.identity);
+                Instantiate(wallHitEffect, target.transform.position, Quaternion.identity);
             }
         }
 
