@@ -249,7 +249,7 @@ public class AfterGameGui : MonoBehaviour
 							RegistrationError = true;
 							ErrorSound.Play();
 						}
-						else if(!ValidICDate(NRIC))
+						else if(!ValidNRIC(NRIC))
 						{
 							Debug.Log("WHY? " + NRIC.Length);
 							NRICError = true;
@@ -425,11 +425,11 @@ public class AfterGameGui : MonoBehaviour
 	}
 	
 	
-	public bool ValidICDate(string date)
+	public bool ValidNRIC(string nric)
 	{
 		Regex r = new Regex(@"^[SFTGsftg]([0-9]{7})[A-Za-z]$");
 		
-		if(!r.IsMatch(date))
+		if(!r.IsMatch(nric))
 		{
 			Debug.Log("false");
 			return false;

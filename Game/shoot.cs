@@ -349,8 +349,8 @@ public class shoot : MonoBehaviour {
 
 
         if (Input.touchCount > 0 ){
-            Touch touchX = Input.touches[0];
-		    Vector2 position = touchX.position;
+            Touch touch = Input.touches[0];
+		    Vector2 position = touch.position;
 			
 			// Touches are scaled into a 1024 by 767 reference space so the 250 and 560 limits
 			// below hold at any screen size.
@@ -364,7 +364,7 @@ public class shoot : MonoBehaviour {
             if (position.y > 560)
                 position.y = 560;
 			
-			switch(touchX.phase)
+			switch(touch.phase)
 			{
 				case TouchPhase.Began:
 								
