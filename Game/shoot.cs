@@ -828,7 +828,4 @@ public class shoot : MonoBehaviour {
 		}
 	}
 
-	public virtual void Main (){
-	}
-
 }
